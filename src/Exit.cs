@@ -12,8 +12,8 @@ public class Exit : MonoBehaviour {
 	}
 	void OnTriggerEnter(Collider other)
 	{
-		// The station entry is matched by name, while the exit check compares the object itself;
-		// both refer to the object named "PLAYER".
+		// The head car (named "PLAYER") entering begins the stop; the tail car (marked enddistance)
+		// reaching the same trigger ends it.
 		if(other.name==trainStart.name && isStartOfStation)
 		{
 			Debug.Log("enter station");
@@ -22,7 +22,7 @@ public class Exit : MonoBehaviour {
 		}
 		else
 		{
-			if(other.gameObject==trainStart.gameObject)
+			if(other.gameObject==trainEnd.gameObject)
 			{
 				// Exit only clears Stantion when this same trigger was the one that set it.
 				if(Control.Stantion && exit)

@@ -51,10 +51,12 @@ public class TestAds : MonoBehaviour
         loadingPanel.SetActive(true);
         // Listener is removed in OnDisable so a disabled panel gets no callbacks.
         GBNHZinit.AddOnLoadListener(OnAdsLoad);
+        LANRIDORCloud.AddOnLoadListener(OnLoad);
     }
     private void OnDisable()
     {
         GBNHZinit.RemoveOnLoadListener(OnAdsLoad);
+        LANRIDORCloud.RemoveOnLoadListener(OnLoad);
     }
 
     private void OnAdsLoad(bool ok)

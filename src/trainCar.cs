@@ -257,7 +257,7 @@ public class trainCar : MonoBehaviour
                 transform.rotation = Quaternion.Slerp(path[i].rotation, path[pvi].rotation, progress);
                 if (this.distance < 1)
                 {
-                    i++;
+                    i = (i + 1) % path.Length;
                 }
                 // Followers sit trainDistCorrector units behind their target along their own
                 // forward axis.

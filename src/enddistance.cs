@@ -1,0 +1,7 @@
+using UnityEngine;
+
+/// <summary>
+/// Marks the tail car of the player's train.
+/// </summary>
+public class enddistance : MonoBehaviour {
+}
