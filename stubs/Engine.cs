@@ -54,7 +54,7 @@ namespace UnityEngine
 
 		public static void DontDestroyOnLoad(Object o)
 		{
-			(o as GameObject ?? ((Component)o).gameObject).keep = true;
+			((GameObject)o).keep = true;
 		}
 
 		public static T FindObjectOfType<T>() where T : Object
@@ -311,11 +311,17 @@ namespace UnityEngine
 			}
 			if (pending == null)
 				return false;
-			int index = pending is int i ? i : scenes.FindIndex(s => s.name == (string)pending);
+			object wanted = pending;
 			pending = null;
+			int index = wanted is int i ? i : scenes.FindIndex(s => s.name == (string)wanted);
+			if (index < 0 || index >= scenes.Count)
+			{
+				Debug.Log("Scene '" + wanted + "' couldn't be loaded: it is not in the build");
+				return false;
+			}
 			foreach (GameObject g in all.Where(g => g.transform.parent is null && !g.keep).ToList())
 				Kill(g);
-			scene = new Scene { name = scenes[index].name, buildIndex = index };
+			scene = new Scene { name = scenes[index].name };
 			int first = all.Count;
 			hold++;
 			scenes[index].build();

@@ -20,8 +20,11 @@ public class StationTests
 		Assert.Equal("Capacity: " + Train.Instance.CurrCapacity + " / 8", Text("Capacity"));
 		Assert.True(RunUntil(() => Object.FindObjectsOfType<botout>().Length == 0, 600));
 
-		Do("Control.CloseDoor", "slider BreackSliderOUT 0", "slider AccelerationSliderOUT 0");
+		Do("Control.CloseDoor");
 		Assert.False(Control.Butt_door);
+		Assert.DoesNotContain("close_door", Log.ToString());
+		Do("Control.CloseDoor", "slider BreackSliderOUT 0", "slider AccelerationSliderOUT 0");
+		Assert.Contains("ad placement: close_door", Log.ToString());
 		Assert.True(RunUntil(() => !Control.Stantion, 1000));
 		Do("run 1");
 		Assert.Contains("exit station", Log.ToString());
