@@ -19,6 +19,7 @@ static class Player
 	{
 		Console.SetOut(Log = new StringWriter());
 		Global.TrainSelect = 0;
+		Global.right = false;
 		typeof(Control).GetField("moneyZeroCount", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, 0);
 		Program.Boot(1);
 		Do(commands);
