@@ -34,17 +34,8 @@ public class DriveTests
 	[Fact]
 	public void Wagons_keep_following_over_two_laps()
 	{
-		Boot();
-		PlayerPrefs.SetInt("Score", 100000);
-		Do("load Game", "slider AccelerationSlider 2.5");
-		int laps = 0, last = Head.i;
-		Assert.True(RunUntil(() =>
-		{
-			if (Head.i < last)
-				laps++;
-			last = Head.i;
-			return laps == 2;
-		}, 8000));
+		Drive();
+		Assert.True(RunLaps(2));
 		Do("run 100");
 		Assert.InRange(Gap("PLAYER", "Wagon"), 7.5f, 8.5f);
 		Assert.InRange(Gap("Wagon", "Tail"), 7.5f, 8.5f);

@@ -38,6 +38,27 @@ static class Player
 		return done();
 	}
 
+	/// <summary>Loads the game with a score to spare and opens the throttle fully.</summary>
+	public static void Drive()
+	{
+		Boot();
+		PlayerPrefs.SetInt("Score", 100000);
+		Do("load Game", "slider AccelerationSlider 2.5");
+	}
+
+	/// <summary>Runs frames until the head car has gone round the loop n times.</summary>
+	public static bool RunLaps(int n, Action eachFrame = null)
+	{
+		int laps = 0, last = Head.i;
+		return RunUntil(() =>
+		{
+			eachFrame?.Invoke();
+			laps += Head.i < last ? 1 : 0;
+			last = Head.i;
+			return laps == n;
+		}, 8000);
+	}
+
 	public static GameObject Find(string name) { return GameObject.Find(name); }
 	public static string Text(string name) { return Find(name).GetComponent<Text>().text; }
 	public static int Score { get { return PlayerPrefs.GetInt("Score"); } }

@@ -8,13 +8,6 @@ public class TrackTests
 {
 	static Text Warning { get { return Control.control.SemaforAtt; } }
 
-	static void Drive()
-	{
-		Boot();
-		PlayerPrefs.SetInt("Score", 100000);
-		Do("load Game", "slider AccelerationSlider 2.5");
-	}
-
 	[Fact]
 	public void Running_the_red_signal_costs_100_after_the_warning()
 	{
@@ -30,17 +23,14 @@ public class TrackTests
 	public void Signal_warning_shows_on_every_other_pass()
 	{
 		Drive();
-		int laps = 0, last = Head.i, warnings = 0;
+		int warnings = 0;
 		bool shown = false;
-		Assert.True(RunUntil(() =>
+		Assert.True(RunLaps(2, () =>
 		{
 			if (Warning.enabled && !shown)
 				warnings++;
 			shown = Warning.enabled;
-			laps += Head.i < last ? 1 : 0;
-			last = Head.i;
-			return laps == 2;
-		}, 8000));
+		}));
 		Assert.Equal(1, warnings);
 	}
 
