@@ -229,8 +229,7 @@ public class Control : MonoBehaviour {
 	
 	/// <summary>
 	/// Moves the applied values toward the targets by a fixed step each physics tick, at double
-	/// rate while stopped. The equality tests are on floats, so a value that does not land exactly
-	/// on its target keeps stepping across it.
+	/// rate while stopped; the last step stops on the target.
 	/// </summary>
 	void FixedUpdate()
 	{
@@ -241,11 +240,11 @@ public class Control : MonoBehaviour {
 			}
 			else if(accelerationT<acceleration)
 			{	
-				accelerationT+=accelerationD;
+				accelerationT=Mathf.Min(accelerationT+accelerationD,acceleration);
 			}
 			else if(accelerationT>acceleration)
 			{
-				accelerationT-=accelerationD;
+				accelerationT=Mathf.Max(accelerationT-accelerationD,acceleration);
 			}
 			
 			if(breakeT==breake)
@@ -253,11 +252,11 @@ public class Control : MonoBehaviour {
 			}
 			else if(breakeT<breake)
 			{	
-				breakeT+=breackpower;
+				breakeT=Mathf.Min(breakeT+breackpower,breake);
 			}
 			else if(breakeT>breake)
 			{
-				breakeT-=breackpower;
+				breakeT=Mathf.Max(breakeT-breackpower,breake);
 			}
 		}
 		else
@@ -267,11 +266,11 @@ public class Control : MonoBehaviour {
 			}
 			else if(breakeT<breake)
 			{	
-				breakeT+=breackpower*2f;
+				breakeT=Mathf.Min(breakeT+breackpower*2f,breake);
 			}
 			else if(breakeT>breake)
 			{
-				breakeT-=breackpower*2f;
+				breakeT=Mathf.Max(breakeT-breackpower*2f,breake);
 			}
 			
 			if(accelerationT==acceleration)
@@ -279,11 +278,11 @@ public class Control : MonoBehaviour {
 			}
 			else if(accelerationT<acceleration)
 			{	
-				accelerationT+=accelerationD*2f;
+				accelerationT=Mathf.Min(accelerationT+accelerationD*2f,acceleration);
 			}
 			else if(accelerationT>acceleration)
 			{
-				accelerationT-=accelerationD*2f;
+				accelerationT=Mathf.Max(accelerationT-accelerationD*2f,acceleration);
 			}		
 		}
 	}
@@ -701,8 +700,8 @@ public class Control : MonoBehaviour {
 			snd1.Play();
 
 			openDoor.sprite=sprite_open;
-			opedDoorsInCabin.SetActive(false);
-			closeDoorsInCabin.SetActive(true);
+			opedDoorsInCabin.SetActive(true);
+			closeDoorsInCabin.SetActive(false);
 			snd.clip=sound_door;
 			snd.Play();
 			Butt_door=false;

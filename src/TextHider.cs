@@ -16,7 +16,10 @@ public class TextHider : MonoBehaviour
 	{
 		text = GetComponent<Text>();
 		if (text == null)
+		{
 			enabled = false;
+			return;
+		}
 		previous = text.text;
 		lastTime = Time.time;
 	}

@@ -176,6 +176,10 @@ public class TrainSelect : MonoBehaviour
             {
                 if (i == Global.TrainSelect)
                 {
+                    for (int a = 0; a < sliders.Length; a++)
+                    {
+                        sliders[a].interactable = true;
+                    }
                     Buy.SetActive(false);
                     Play.SetActive(true);
                 }

@@ -106,7 +106,7 @@ public class trainCar : MonoBehaviour
         }
         else
         {
-            transform.LookAt(path[i - path.Length]);
+            transform.LookAt(path[i + 1 - path.Length]);
         }
         Train.transform.position = transform.position;
         Train.transform.rotation = transform.rotation;
@@ -135,7 +135,7 @@ public class trainCar : MonoBehaviour
             transform.position = path[pos].position;
             i = pos;
             wantedangle = transform.eulerAngles.y;
-            transform.LookAt(path[pos]);
+            transform.LookAt(path[(pos + 1) % path.Length]);
             Train.transform.position = transform.position;
         Train.transform.rotation = transform.rotation;
         }

@@ -148,6 +148,16 @@ namespace UnityEngine
 			return a + (b - a) * Clamp01(t);
 		}
 
+		public static float Min(float a, float b)
+		{
+			return a < b ? a : b;
+		}
+
+		public static float Max(float a, float b)
+		{
+			return a > b ? a : b;
+		}
+
 		public static float Pow(float f, float p)
 		{
 			return (float)Math.Pow(f, p);

@@ -70,6 +70,15 @@ public class TrackTests
 		Assert.Equal((68 - 40) / 50f, icons[0].transform.localPosition.y, 4);
 		Assert.Equal(0, icons[0].transform.localPosition.x);
 		Assert.Equal(50, icons[1].transform.localPosition.x);
+
+		// The Moscow lines' names have no Hindi part.
+		Boot();
+		PlayerPrefs.SetInt("Line", 1);
+		Do("load Game");
+		icons = Object.FindObjectsOfType<IconStation>();
+		Assert.Equal(21, icons.Length);
+		Assert.Equal("Arbatskaya", icons[1].text.text);
+		Assert.Equal("", icons[1].hindiText.text);
 	}
 
 	[Fact]
