@@ -405,8 +405,8 @@ public class Control : MonoBehaviour {
 			timeradd-=Time.deltaTime;
 			// The popup alpha is the remaining time, so it stays opaque for about two seconds and
 			// fades during the last one.
-			control.scoreTextadd.color=new Color(1,1,1,timeradd*1.0f);
-			control.scoreTextpenalty.color=new Color(1,1,1,timeradd*1.0f);
+			control.scoreTextadd.color=new Color(1,1,1,timeradd);
+			control.scoreTextpenalty.color=new Color(1,1,1,timeradd);
 		}
 		else
 		{
@@ -416,7 +416,7 @@ public class Control : MonoBehaviour {
 		if(timerchange>0) 
 		{
 			timerchange-=Time.deltaTime;
-			control.CapacityChange.color=new Color(1,1,1,timerchange*1.0f);
+			control.CapacityChange.color=new Color(1,1,1,timerchange);
 		}
 		else
 		{

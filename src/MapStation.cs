@@ -123,7 +123,7 @@ public class MapStation : MonoBehaviour {
 		Quaternion qTemp=Quaternion.identity;
 		for(int i=0;i<LineStations[LineNumber].Length;i++)
 		{
-			goTemp=Instantiate(prefPointStation, vTemp, qTemp) as GameObject;
+			goTemp=Instantiate(prefPointStation, vTemp, qTemp);
 			goTemp.transform.parent=transform;
 			goTemp.GetComponent<IconStation>().SetName(LineStations[LineNumber][i]);
 			stations[i]=new Station(StationPoints[LineNumber][i],LineStations[LineNumber][i],goTemp.transform);

@@ -212,7 +212,7 @@ public class TrainSelect : MonoBehaviour
         // The last slider is the wagon count; one shop row is created per wagon.
         for (int i = 0; i < sliders[sliders.Length - 1].value  ; i++)
         {
-            TrainsList.Add(Instantiate<GameObject>(TVagonPrefab).GetComponent<TrainList>());//добавляем в список текущий вагон
+            TrainsList.Add(Instantiate(TVagonPrefab).GetComponent<TrainList>());//добавляем в список текущий вагон
             TrainsList[i].transform.parent = Tartgetparent;
             TrainsList[i].lvl = PlayerPrefs.GetInt("Trainlist" + i + Global.TrainSelect, 0);
             TrainsList[i].index = i;
@@ -223,7 +223,7 @@ public class TrainSelect : MonoBehaviour
             {
                 TrainsList[i].Buybtn.SetActive(false);
             }
-            TrainsList[i].gameObject.transform.localScale = new Vector3(1, 1, 1);
+            TrainsList[i].transform.localScale = new Vector3(1, 1, 1);
 
         }
         if (trainmass[ Global.TrainSelect] == 1)
@@ -363,7 +363,7 @@ public class TrainSelect : MonoBehaviour
 
             // Price is round(n^(n/6) * 100) for next level n: level 1 costs 100, level 3 costs
             // about 173.
-            COST += (Mathf.Round(Mathf.Pow(Mathf.Pow(sliderValue, 0.25f),(float)sliderValue / 1.5f) *100));
+            COST += (Mathf.Round(Mathf.Pow(Mathf.Pow(sliderValue, 0.25f),sliderValue / 1.5f) *100));
 
             cost[i] = COST;
             if (sliders[i].value < sliders[i].maxValue)

@@ -238,9 +238,9 @@ public class trainCar : MonoBehaviour
                     // speedLerpN -1.5 with power 0.1 moves 0.1 units.
                     transform.position = Vector3.MoveTowards(transform.position, path[i].position, Control.control.enginepower * (speedLerpN + 2.5f));
 
-                  Train.transform.localPosition = myTr.transform.localPosition;
+                  Train.transform.localPosition = myTr.localPosition;
 
-                    Train.transform.localRotation = myTr.transform.localRotation;
+                    Train.transform.localRotation = myTr.localRotation;
                 }
             }
 

@@ -73,9 +73,9 @@ namespace UnityEngine
 			return (T)(Object)Engine.Clone(g, g.transform.position, g.transform.rotation);
 		}
 
-		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
+		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
 		{
-			return Engine.Clone((GameObject)original, position, rotation);
+			return (T)(Object)Engine.Clone((GameObject)(Object)original, position, rotation);
 		}
 
 		internal Object Copy()
