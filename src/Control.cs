@@ -333,8 +333,8 @@ public class Control : MonoBehaviour {
 			control.scoreTextadd.text="+"+sc.ToString();
 		}
 
-		control.scoreTextadd.color=new Color(1,1,1,1);
-		control.scoreTextpenalty.color=new Color(1,1,1,1);
+		control.scoreTextadd.color=Color.white;
+		control.scoreTextpenalty.color=Color.white;
 		timeradd=3;
 
 		if(score<0)
@@ -375,7 +375,7 @@ public class Control : MonoBehaviour {
 		{
 			control.CapacityChange.text="+"+sc.ToString();
 		}
-		control.CapacityChange.color=new Color(1,1,1,1);
+		control.CapacityChange.color=Color.white;
 		timerchange=3;
 
 		if(Train.Instance.CurrCapacity<0)

@@ -119,11 +119,9 @@ public class MapStation : MonoBehaviour {
 		vPosTemp=trPlayer.position;
 		stations=new Station[LineStations[LineNumber].Length];
 		GameObject goTemp=null;
-		Vector3 vTemp=Vector3.zero;
-		Quaternion qTemp=Quaternion.identity;
 		for(int i=0;i<LineStations[LineNumber].Length;i++)
 		{
-			goTemp=Instantiate(prefPointStation, vTemp, qTemp);
+			goTemp=Instantiate(prefPointStation, Vector3.zero, Quaternion.identity);
 			goTemp.transform.parent=transform;
 			goTemp.GetComponent<IconStation>().SetName(LineStations[LineNumber][i]);
 			stations[i]=new Station(StationPoints[LineNumber][i],LineStations[LineNumber][i],goTemp.transform);

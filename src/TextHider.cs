@@ -37,7 +37,7 @@ public class TextHider : MonoBehaviour
 			// Alpha is 1 until waitTime passes, then falls to 0 over one second; e.g. waitTime 5
 			// gives alpha 0.5 at 5.5 s.
 			float value = 1.0f - Time.time + lastTime + waitTime;
-			text.color = new Color (1.0f, 1.0f, 1.0f, 1.0f - Time.time + lastTime + waitTime);
+			text.color = new Color (1.0f, 1.0f, 1.0f, value);
 			if (value <= 0.0f)
 			{
 				text.text = string.Empty;

@@ -223,7 +223,7 @@ public class TrainSelect : MonoBehaviour
             {
                 TrainsList[i].Buybtn.SetActive(false);
             }
-            TrainsList[i].transform.localScale = new Vector3(1, 1, 1);
+            TrainsList[i].transform.localScale = Vector3.one;
 
         }
         if (trainmass[ Global.TrainSelect] == 1)

@@ -88,7 +88,7 @@ public class trainCar : MonoBehaviour
             int vgncnt = Global.train[Global.TrainSelect].vagoncount;
             transform.position = FirstTrain.instance.trainsPositions[vgncnt].position;
             transform.rotation = FirstTrain.instance.trainsPositions[indexer].rotation;
-            print(Global.train[Global.TrainSelect].vagoncount + " wagons to " + transform.position + FirstTrain.instance.trainsPositions[Global.train[Global.TrainSelect].vagoncount].position);
+            print(vgncnt + " wagons to " + transform.position + FirstTrain.instance.trainsPositions[vgncnt].position);
         }
         semofManager = FindObjectOfType<SemaforManager>();
         contrAddon = FindObjectOfType<ControlAddon>();
