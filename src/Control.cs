@@ -734,23 +734,23 @@ public class Control : MonoBehaviour {
 	/// Returns the object in obj that is nearest to ob, or null when obj is empty. Objects whose
 	/// squared distance is 10000 or more are never chosen, so a random pick is the fallback.
 	/// </summary>
-	public GameObject closedbot(GameObject[] obj,GameObject ob)
+	public GameObject closestbot(GameObject[] obj,GameObject ob)
 	{ 
-		float dist=10000;
-		GameObject PlayerPos=null;
+		float nearestDistance=10000;
+		GameObject nearest=null;
 		if(obj.Length>0) 
 		{
-			PlayerPos=obj[Random.Range(0, obj.Length)];
+			nearest=obj[Random.Range(0, obj.Length)];
 
 			for(int i=0;i<obj.Length;i++)
 			{
-				if ((ob.transform.position - obj[i].transform.position).sqrMagnitude < dist) 
+				if ((ob.transform.position - obj[i].transform.position).sqrMagnitude < nearestDistance) 
 				{
-					dist=(ob.transform.position - obj [i].transform.position).sqrMagnitude;
-					PlayerPos=obj[i];
+					nearestDistance=(ob.transform.position - obj [i].transform.position).sqrMagnitude;
+					nearest=obj[i];
 				}
 			}
-			return PlayerPos;
+			return nearest;
 		}
 		return null;
 	}

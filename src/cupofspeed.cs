@@ -14,7 +14,7 @@ public class cupofspeed : MonoBehaviour
     public bool go;
     public Sprite[] limitimage;
     float tick;
-    int random;
+    int limitIndex;
     
     void Start()
     {
@@ -29,11 +29,11 @@ public class cupofspeed : MonoBehaviour
             {
                 // Starts at 1, so the first limit entry is never chosen; speedmax needs at least
                 // as many entries as limitimage.
-                random = Random.Range(1, limitimage.Length);
+                limitIndex = Random.Range(1, limitimage.Length);
                 Debug.Log("speedlimitON");
                 Control.Instance.SpeedLimit.enabled = true;
-                Control.Instance.SpeedLimit.text = "Speed limit: " + speedmax[random] + "km/h";
-                engine.sprite = limitimage[random];
+                Control.Instance.SpeedLimit.text = "Speed limit: " + speedmax[limitIndex] + "km/h";
+                engine.sprite = limitimage[limitIndex];
                 engine.enabled = true;
                 first = false;
                 go = true;
@@ -79,7 +79,7 @@ public class cupofspeed : MonoBehaviour
             // Applied every frame once time is negative, until the zone is left.
             if (time < 0)
             {
-                train.speedmax = speedmax[random];
+                train.speedmax = speedmax[limitIndex];
 
             }
         }

@@ -29,8 +29,8 @@ public class trainCar : MonoBehaviour
     public bool end;
 
     Transform myTr;
-    SemaforManager semofManager;
-    ControlAddon contrAddon;
+    SemaforManager semaforManager;
+    ControlAddon controlAddon;
     public float wantedangle;
 
     public Transform[] path;
@@ -85,13 +85,13 @@ public class trainCar : MonoBehaviour
         {
             // The tail wagon is placed at the slot indexed by the selected train's wagon count, so
             // it sits behind the last bought wagon.
-            int vgncnt = Global.train[Global.TrainSelect].vagoncount;
-            transform.position = FirstTrain.instance.trainsPositions[vgncnt].position;
+            int wagonCount = Global.train[Global.TrainSelect].vagoncount;
+            transform.position = FirstTrain.instance.trainsPositions[wagonCount].position;
             transform.rotation = FirstTrain.instance.trainsPositions[indexer].rotation;
-            print(vgncnt + " wagons to " + transform.position + FirstTrain.instance.trainsPositions[vgncnt].position);
+            print(wagonCount + " wagons to " + transform.position + FirstTrain.instance.trainsPositions[wagonCount].position);
         }
-        semofManager = FindObjectOfType<SemaforManager>();
-        contrAddon = FindObjectOfType<ControlAddon>();
+        semaforManager = FindObjectOfType<SemaforManager>();
+        controlAddon = FindObjectOfType<ControlAddon>();
         speedLerpN = -2.5f;
         wantedangle = transform.eulerAngles.y;
         // The last waypoint faces the first so the rotation slerp stays continuous across the loop
@@ -199,17 +199,17 @@ public class trainCar : MonoBehaviour
 
                 // speedLerpN rests at -2.5 when stopped; the +2.5 offset below turns that into
                 // zero movement.
-                float SpeedMpH = Control.control.accelerationT - Control.control.breakeT;
-                speedLerpN = Mathf.Lerp(speedLerpN, SpeedMpH, 0.01f * timeLerp);
+                float targetSpeed = Control.control.accelerationT - Control.control.breakeT;
+                speedLerpN = Mathf.Lerp(speedLerpN, targetSpeed, 0.01f * timeLerp);
                 // Snaps to exactly -2.5 when nearly stopped so the lerp does not creep forever.
-                if (speedLerpN < -2.48f && SpeedMpH < -2.4f) { speedLerpN = -2.5f; }
+                if (speedLerpN < -2.48f && targetSpeed < -2.4f) { speedLerpN = -2.5f; }
                 if (MainEngine)
                 {
-                    if (Control.control.cam.fieldOfView > 60 && SpeedMpH < 0)
+                    if (Control.control.cam.fieldOfView > 60 && targetSpeed < 0)
                     {
                         Control.control.cam.fieldOfView = Mathf.Lerp(Control.control.cam.fieldOfView, Control.control.cam.fieldOfView - Mathf.Pow(Control.control.accelerationT, 2), Time.deltaTime);
                     }
-                    if (Control.control.cam.fieldOfView < 100 && SpeedMpH > 0)
+                    if (Control.control.cam.fieldOfView < 100 && targetSpeed > 0)
                     {
                         Control.control.cam.fieldOfView = Mathf.Lerp(Control.control.cam.fieldOfView, Control.control.cam.fieldOfView + Mathf.Pow(Control.control.accelerationT / 2, 2), Time.deltaTime * 6);
                     }
@@ -246,15 +246,15 @@ public class trainCar : MonoBehaviour
 
             else
             {
-                int pvi = i - 1;
+                int previousIndex = i - 1;
                 // Wraps the previous index to the last waypoint when following from index 0.
                 if (i == 0)
                 {
-                    pvi = path.Length - 1;
+                    previousIndex = path.Length - 1;
                 }
                 distance = (transform.position - path[i].position).magnitude;
-                progress = Mathf.Clamp01(distance / (path[pvi].position - path[i].position).magnitude);
-                transform.rotation = Quaternion.Slerp(path[i].rotation, path[pvi].rotation, progress);
+                progress = Mathf.Clamp01(distance / (path[previousIndex].position - path[i].position).magnitude);
+                transform.rotation = Quaternion.Slerp(path[i].rotation, path[previousIndex].rotation, progress);
                 if (this.distance < 1)
                 {
                     i = (i + 1) % path.Length;
@@ -273,9 +273,9 @@ public class trainCar : MonoBehaviour
             if (other.name == "MapInvertBack")
             {
                 Control.forward = false;
-                MapStation mar = FindObjectOfType<MapStation>();
-                if (mar)
-                    mar.Back();
+                MapStation map = FindObjectOfType<MapStation>();
+                if (map)
+                    map.Back();
             }
 
             if (other.name == "BOOLL")
@@ -311,14 +311,14 @@ public class trainCar : MonoBehaviour
             if (other.name == "MapInvertForw")
             {
                 Control.forward = true;
-                MapStation mar = FindObjectOfType<MapStation>();
-                if (mar)
-                    mar.Forw();
+                MapStation map = FindObjectOfType<MapStation>();
+                if (map)
+                    map.Forw();
             }
             if (other.name == "SemaforPref")
             {
                 Control.Instance.SemaforAtt.enabled = false;
-                if (!semofManager.isGreen)
+                if (!semaforManager.isGreen)
                 {
                     // Running a red signal costs sempenalty points, 100.
                     Control.AddScore(-1 * sempenalty);
