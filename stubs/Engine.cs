@@ -70,7 +70,7 @@ namespace UnityEngine
 		public static T Instantiate<T>(T original) where T : Object
 		{
 			GameObject g = (GameObject)(Object)original;
-			return (T)(Object)Engine.Clone(g, g.transform.position, g.transform.rotation);
+			return Instantiate(original, g.transform.position, g.transform.rotation);
 		}
 
 		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
